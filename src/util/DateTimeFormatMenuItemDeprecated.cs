@@ -1,0 +1,14 @@
+using System;
+using System.Windows.Forms;
+
+namespace JovialNotepad.util
+{
+    public sealed class DateTimeFormatMenuItemDeprecated : ToolStripMenuItem
+    {
+        public DateTimeFormatMenuItemDeprecated(DateTime dt, string formatString)
+            : base(string.Format("{0:" + formatString + "}", dt))
+        {
+            ToolTipText = "{0:" + formatString + "}";
+        }
+    }
+}
