@@ -31,7 +31,7 @@ namespace JovialNotepad.util
 
                 for (int i = 0; i < files.Length; i++)
                 {
-                    ToolStripMenuItem tsmi = new ToolStripMenuItem(files[i].Substring(files[i].LastIndexOf("\\") + 1),
+                    ToolStripMenuItem tsmi = new ToolStripMenuItem(Path.GetFileName(files[i]),
                         null, null, "menuItem");
                     tsmi.ToolTipText = files[i];
                     // Add item to menu

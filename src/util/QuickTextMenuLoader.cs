@@ -34,9 +34,9 @@ namespace JovialNotepad.util
 
                 foreach (var filePath in files)
                 {
-                    // The text after the last backslash is the file name with its extension; the
-                    // right-click handler joins it back to the folder.
-                    var tsmi = new ToolStripMenuItem(filePath.Substring(filePath.LastIndexOf("\\", StringComparison.CurrentCulture) + 1),
+                    // The text is the file name with its extension; the right-click handler joins it
+                    // back to the folder.
+                    var tsmi = new ToolStripMenuItem(Path.GetFileName(filePath),
                             (Image)null, (EventHandler)null, "menuItem"
                         );
                     tsmi.ToolTipText = filePath;

@@ -56,7 +56,7 @@ namespace JovialNotepad.util
                     {
                         // The menu text is the bare file name; the click handlers rebuild the full
                         // path from it and the syn folder.
-                        toolStripSubItem = new ToolStripMenuItem(file.Substring(file.LastIndexOf("\\", StringComparison.CurrentCulture) + 1), null, null, "menuItem");
+                        toolStripSubItem = new ToolStripMenuItem(Path.GetFileName(file), null, null, "menuItem");
                         toolStripSubItem.ToolTipText = file;
                         subMenu.DropDown.Items.Add(toolStripSubItem);
                         // MouseUp is used rather than Click so the right button can be told apart

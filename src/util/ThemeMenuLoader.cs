@@ -63,7 +63,7 @@ namespace JovialNotepad.util
                     // choice.
                     if (file.EndsWith(".thm", StringComparison.CurrentCulture) || file.EndsWith(".txt", StringComparison.CurrentCulture))
                     {
-                        toolStripSubItem = new ToolStripMenuItem(file.Substring(file.LastIndexOf("\\", StringComparison.CurrentCulture) + 1), null, null, "menuItem");
+                        toolStripSubItem = new ToolStripMenuItem(Path.GetFileName(file), null, null, "menuItem");
                         toolStripSubItem.ToolTipText = file;
                         subMenu.DropDown.Items.Add(toolStripSubItem);
                         toolStripSubItem.MouseUp += menuItems_MouseClick;

@@ -29,6 +29,8 @@ namespace JovialNotepad.util
         public void ApplyTheme(Control control, string foreColor = "Black", string fontFamily = "Arial", float fontSize = 12f, string fontStyle = "Regular")
         {
             control.ForeColor = ColorUtil.translateColor(foreColor);
+            // Mono's ToolStrip hides ForeColor behind a property of its own.
+            if (control is ToolStrip) ((ToolStrip)control).ForeColor = control.ForeColor;
             control.Font = translateFont(fontFamily, fontSize, fontStyle);
 
             if (control.HasChildren)

@@ -70,8 +70,10 @@ namespace JovialNotepad.Tests
 
         protected static void mouseUp(ToolStripItem item, MouseButtons button)
         {
-            typeof(ToolStripItem).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(item, new object[] { new MouseEventArgs(button, 1, 0, 0, 0) });
+            var events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component)
+                .GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
+            var key = typeof(ToolStripItem).GetField("MouseUpEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ((MouseEventHandler)events[key])(item, new MouseEventArgs(button, 1, 0, 0, 0));
         }
 
         /// <summary>
