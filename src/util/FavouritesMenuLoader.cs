@@ -78,7 +78,7 @@ namespace JovialNotepad.util
                 {
                     foreach (string f in fileLines)
                     {
-                        if (!f.Contains(line))
+                        if (f != line)
                         {
                             list.Add(f);
                         }

@@ -93,6 +93,10 @@ namespace JovialNotepad.util
             {
                 loadFileError = true;
             }
+            catch (FormatException)
+            {
+                loadFileError = true;
+            }
         }
         private FontStyle convertStringToFontStyleObject(String fontString)
         {

@@ -77,12 +77,13 @@ namespace JovialNotepad.Tests
         }
 
         /// <summary>
-        /// Runs act; each modal dialog it opens is handed to answer, which must close it.
-        /// Returns the text of the last message box shown, or null.
+        /// Runs act; each modal dialog it opens is handed to answer, which should close it, and
+        /// is closed if it stays open. Returns the text of the last message box shown, or null.
         /// </summary>
         protected static string answer(Action act, Action<Form> answer = null)
         {
             string message = null;
+            Form answered = null;
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -91,8 +92,9 @@ namespace JovialNotepad.Tests
                     if (!f.Modal) continue;
                     var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text != null) message = (string)text.GetValue(f);
-                    if (answer != null) answer(f);
+                    if (answer != null && f != answered) answer(f);
                     else f.Close();
+                    answered = f;
                     return;
                 }
             };
