@@ -118,6 +118,7 @@ namespace JovialNotepad
 				MessageBox.Show("Cannot find \"" + text + "\"", Constants.APP_TITLE);
 				return 0;
 			}
+			rtb.Select(index, text.Length);
 			return index + text.Length;
 		}
 		
@@ -132,6 +133,7 @@ namespace JovialNotepad
 			int index = 0;
 			while (findText != "" && index < rtb.TextLength && (index = rtb.Find(findText, index, RichTextBoxFinds.MatchCase)) >= 0)
 			{
+				rtb.Select(index, findText.Length);
 				rtb.SelectedText = replaceText;
 				index += replaceText.Length;
 				count++;
