@@ -93,7 +93,7 @@ namespace JovialNotepad
 				MessageBox.Show("The file does not exist:\n\n" + filePath, Constants.APP_TITLE);
 				return;
 			}
-			if (filePath.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase))
+			if (isRichText(filePath))
 				rtb.LoadFile(filePath, RichTextBoxStreamType.RichText);
 			else rtb.Text = File.ReadAllText(filePath);
 			currentFilePath = filePath;
@@ -139,6 +139,11 @@ namespace JovialNotepad
 				count++;
 			}
 			return count;
+		}
+		
+		private static bool isRichText(string filePath)
+		{
+			return filePath.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase);
 		}
 		
 		private void setTitle()
@@ -247,7 +252,7 @@ namespace JovialNotepad
 				filePath = dialog.FileName;
 			}
 			if (mniBackupFile.Checked && File.Exists(filePath)) GZipUtil.Compress(filePath);
-			if (filePath.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase))
+			if (isRichText(filePath))
 				rtb.SaveFile(filePath, RichTextBoxStreamType.RichText);
 			else File.WriteAllText(filePath, rtb.Text);
 			if (currentFilePath == null)

@@ -111,10 +111,16 @@ namespace JovialNotepad.Tests
         protected string recordExplorer()
         {
             var log = Path.Combine(tempDir, "explorer.log");
-            File.WriteAllText(Path.Combine(tempDir, "explorer.exe"), "#!/bin/sh\nprintf '%s' \"$*\" > " + log + ".tmp && mv " + log + ".tmp " + log + "\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(tempDir, "explorer.exe")).WaitForExit();
+            writeScript(Path.Combine(tempDir, "explorer.exe"), "printf '%s' \"$*\" > " + log + ".tmp && mv " + log + ".tmp " + log);
             Environment.SetEnvironmentVariable("PATH", tempDir + ":" + Environment.GetEnvironmentVariable("PATH"));
             return log;
+        }
+
+        protected static void writeScript(string path, string command)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "#!/bin/sh\n" + command + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + path).WaitForExit();
         }
 
         protected static string waitForFile(string path)

@@ -15,8 +15,7 @@ namespace JovialNotepad.Tests
         private string script(string path)
         {
             var output = Path.Combine(tempDir, "args.txt");
-            writeBeside(path, "#!/bin/sh", "printf '%s|' \"$@\" > " + output);
-            System.Diagnostics.Process.Start("chmod", "+x " + beside(path)).WaitForExit();
+            writeScript(beside(path), "printf '%s|' \"$@\" > " + output);
             return output;
         }
 
