@@ -70,6 +70,7 @@ namespace JovialNotepad.util
             frmTopMost.TopMost = true;
             DialogResult dialogResult = MessageBox.Show(frmTopMost,
                 "Are you sure to remove this item?" + "\n\n" + line, "Confirm Remove!", MessageBoxButtons.YesNo);
+            frmTopMost.Dispose();
             if (dialogResult == DialogResult.Yes)
             {
                 var list = new System.Collections.Generic.List<string>();

@@ -66,6 +66,7 @@ namespace JovialNotepad.util
             // A top-most owner keeps the confirmation above the open menu.
             form.TopMost = true;
             var result = MessageBox.Show(form, "Are you sure to remove this item?\n\n" + line, "Confirm Remove!", MessageBoxButtons.YesNo);
+            form.Dispose();
             if (result == DialogResult.Yes)
             {
                 var arr = new List<string>();
@@ -107,9 +108,8 @@ namespace JovialNotepad.util
         public void SaveRecentsFile(string filePathToAdd)
         {
             bool isAlreadyThere = false;
-            // Throws if the recents file does not exist; only the menu loader tolerates a missing
-            // file.
-            var arr = File.ReadAllLines(recentsFilePath);
+            // A missing recents file counts as an empty one, so the first path creates it.
+            var arr = File.Exists(recentsFilePath) ? File.ReadAllLines(recentsFilePath) : new string[0];
             foreach (var item in arr)
             {
                 if (item == filePathToAdd)

@@ -46,6 +46,7 @@ namespace JovialNotepad.Tests
         [Fact]
         public void OpenLoadsRtfAsRichTextAndOtherFilesAsPlainText()
         {
+            File.Delete(beside("recents.txt"));
             var form = start();
             var rtf = file("doc.rtf", @"{\rtf1\ansi{\fonttbl\f0 Arial;}\f0 plain \b bold\b0  end\par}");
             form.openFile(rtf);
