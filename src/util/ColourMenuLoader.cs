@@ -45,7 +45,7 @@ namespace JovialNotepad.util
                         {
                             ToolStripMenuItem temp = null;
                             if (splitter.Length == 3)
-                                temp = new ToolStripMenuItem(splitter[0].Trim() == "-" ? "" : splitter[2].Trim());
+                                temp = new ToolStripMenuItem(splitter[2].Trim());
                             else
                                 temp = new ToolStripMenuItem(splitter[0].Trim() == "-" ? "" : splitter[0].Trim());
 

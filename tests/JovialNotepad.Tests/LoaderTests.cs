@@ -53,7 +53,7 @@ namespace JovialNotepad.Tests
         [Fact]
         public void ColourEntrySetsTheSelectionColours()
         {
-            writeBeside("quickcolours.txt", "; fore,back[,caption]", "Red,Yellow,Warning", "-,LightGreen");
+            writeBeside("quickcolours.txt", "; fore,back[,caption]", "Red,Yellow,Warning", "-,LightGreen", "-,Yellow,Highlight");
             start();
             rtb.Text = "one two";
             rtb.Select(0, 3);
@@ -64,6 +64,7 @@ namespace JovialNotepad.Tests
             item("mniColour").DropDownItems[1].PerformClick();
             Assert.Equal(Color.LightGreen.ToArgb(), rtb.SelectionBackColor.ToArgb());
             Assert.NotEqual(Color.Red.ToArgb(), rtb.SelectionColor.ToArgb());
+            Assert.Equal("Highlight", item("mniColour").DropDownItems[2].Text);
         }
 
         [Fact]
