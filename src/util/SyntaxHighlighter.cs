@@ -30,7 +30,7 @@ namespace JovialNotepad.util
             {
                 synHighlighter = new WinFormsSyntaxHighlighter.SyntaxHighlighter(rtb);
                 loadMenuItems(tsmi);
-                tsmi.Visible = true;
+                tsmi.Visible = Directory.Exists(SYNTAX_HIGHLIGHTER_DIR);
                 // Highlighting starts off until the user picks a definition file from the menu.
                 synHighlighter.DisableHighlighting = true;
                 stbSyntax.Text = "Syntax: OFF";
@@ -91,10 +91,18 @@ namespace JovialNotepad.util
             else
             {
                 // Patterns are loaded before highlighting is switched back on, so the ReHighlight
-                // call uses the new set.
-                loadSyntaxDefinitionFile(SYNTAX_HIGHLIGHTER_DIR + ((ToolStripMenuItem)sender).Text);
-                synHighlighter.DisableHighlighting = false;
-                synHighlighter.ReHighlight();
+                // call uses the new set; a file that does not load turns highlighting off.
+                try
+                {
+                    loadSyntaxDefinitionFile(SYNTAX_HIGHLIGHTER_DIR + ((ToolStripMenuItem)sender).Text);
+                    synHighlighter.DisableHighlighting = false;
+                    synHighlighter.ReHighlight();
+                }
+                catch (Exception ex)
+                {
+                    menuItemDisableHighlight_Click(sender, e);
+                    MessageBox.Show("Cannot load " + ((ToolStripMenuItem)sender).Text + ":\n\n" + ex.Message, Constants.APP_TITLE);
+                }
             }
         }
 
@@ -108,10 +116,9 @@ namespace JovialNotepad.util
                 // Each line reads name=regex;colour;bold;italic, for example
                 // "number=\d+;Red;true;false". Lines without '=' or with fewer than four fields
                 // are skipped.
-                String[] kv = line.Split('=');
+                String[] kv = line.Split(new[] { '=' }, 2);
                 String[] values = null;
-                // Split on '=' cuts every '=' in the line, so kv[1] holds only the text up to the
-                // next '='.
+                // Only the first '=' splits, so kv[1] keeps any '=' of the pattern.
                 if (kv != null && kv.Length > 1)
                 {
                     values = kv[1].Trim().Split(';');

@@ -86,6 +86,7 @@ namespace JovialNotepad.Tests
         public void SyntaxEntryColoursTheTextAndDisableTurnsItOff()
         {
             writeBeside("syn/C.syntax", "keyword1=int return;Blue;true;false", "number=\\d+;Red;false;false");
+            writeBeside("syn/Bad.syntax", "number=\\d+(;Red;false;false");
             start();
             var status = field<ToolStripStatusLabel>("stbSyntax");
             Assert.Equal("Syntax: OFF", status.Text);
@@ -109,6 +110,10 @@ namespace JovialNotepad.Tests
             rtb.Text = "return 9;";
             rtb.Select(0, 6);
             Assert.NotEqual(Color.Blue.ToArgb(), rtb.SelectionColor.ToArgb());
+
+            mouseUp(entry(item("mniSyntaxHighlight"), "C.syntax"), MouseButtons.Left);
+            Assert.NotNull(answer(() => mouseUp(entry(item("mniSyntaxHighlight"), "Bad.syntax"), MouseButtons.Left)));
+            Assert.Equal("Syntax: OFF", status.Text);
         }
 
         [Fact]
