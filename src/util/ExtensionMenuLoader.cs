@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.ComponentModel;
 
 namespace JovialNotepad.util
 {
@@ -65,7 +66,15 @@ namespace JovialNotepad.util
                 selectionToPass = rtb.SelectedText;
             }
 
-            Process.Start(((ToolStripMenuItem)sender).ToolTipText, quoteArgument(selectionToPass));
+            try
+            {
+                Process.Start(((ToolStripMenuItem)sender).ToolTipText, quoteArgument(selectionToPass));
+            }
+            catch (Win32Exception ex)
+            {
+                // An extension that is gone or cannot be started is reported, not thrown.
+                MessageBox.Show("Cannot start " + ((ToolStripMenuItem)sender).ToolTipText + ":\n\n" + ex.Message, Constants.APP_TITLE);
+            }
         }
 
         private static string quoteArgument(string value)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.ComponentModel;
 
 namespace JovialNotepad.util
 {
@@ -74,17 +75,25 @@ namespace JovialNotepad.util
             ToolStripMenuItem toolstripItem = (ToolStripMenuItem)sender;
             String url = toolstripItem.Tag.ToString();
             String[] sa = url.Split(',');
-            if (sa.Length > 1)
+            try
             {
-                // Every '@' in the argument list is replaced by the selected text, for example
-                // "notepad.exe,@" passes the selection as the argument.
-                Process.Start(sa[0].Trim(), sa[1].Trim().Replace("@", rtb.SelectedText));
+                if (sa.Length > 1)
+                {
+                    // Every '@' in the argument list is replaced by the selected text, for example
+                    // "notepad.exe,@" passes the selection as the argument.
+                    Process.Start(sa[0].Trim(), sa[1].Trim().Replace("@", rtb.SelectedText));
+                }
+                else
+                {
+                    // With only one field, '@' is replaced inside the target itself, such as a web
+                    // address.
+                    Process.Start(sa[0].Trim().Replace("@", rtb.SelectedText));
+                }
             }
-            else
+            catch (Win32Exception ex)
             {
-                // With only one field, '@' is replaced inside the target itself, such as a web
-                // address.
-                Process.Start(sa[0].Trim().Replace("@", rtb.SelectedText));
+                // A program that is not installed or cannot be started is reported, not thrown.
+                MessageBox.Show("Cannot start " + sa[0].Trim() + ":\n\n" + ex.Message, Constants.APP_TITLE);
             }
         }
 

@@ -48,6 +48,8 @@ namespace JovialNotepad.Tests
             rtb.Select(2, 0);
             entry(item("mniExtensions"), "shout.sh").PerformClick();
             Assert.Equal("first line|", waitForFile(output));
+            File.Delete(beside("extensions/shout.sh"));
+            Assert.Contains("shout.sh", answer(() => entry(item("mniExtensions"), "shout.sh").PerformClick()));
         }
 
         [Fact]
@@ -160,13 +162,14 @@ namespace JovialNotepad.Tests
         public void TextLookupStartsTheProgramWithTheSelection()
         {
             var output = script("lookup.sh");
-            writeBeside("textlookup.txt", "; caption,program[,arguments]", "Look up," + beside("lookup.sh") + ",--word @");
+            writeBeside("textlookup.txt", "; caption,program[,arguments]", "Look up," + beside("lookup.sh") + ",--word @", "Missing,/no/such/program,@");
             start();
             Assert.True(item("cmiTextLookup").Available);
             rtb.Text = "find this";
             rtb.Select(5, 4);
             entry(item("cmiTextLookup"), "Look up").PerformClick();
             Assert.Equal("--word|this|", waitForFile(output));
+            Assert.Contains("/no/such/program", answer(() => entry(item("cmiTextLookup"), "Missing").PerformClick()));
         }
 
         [Fact]
