@@ -40,7 +40,7 @@ namespace JovialNotepad.util
 
         #endregion
         /**
-         * To be called from the constructor only
+         * Called from the constructor and before each change of language
          */
         private void initDictMenuLang()
         {
@@ -169,9 +169,8 @@ namespace JovialNotepad.util
                         keyValPair.Trim().Equals("")) continue;
 
                     // e.g. Save=Save......fichier
-                    string[] keyValItem = keyValPair.Split(new[] { '=' });
-                    // Split on every '=', so only the part between the first and second '=' is
-                    // kept; "A=b=c" stores "b" for key "A".
+                    string[] keyValItem = keyValPair.Split(new[] { '=' }, 2);
+                    // Split at the first '=' only; "A=b=c" stores "b=c" for key "A".
                     if (keyValItem.Length < 2) continue;
                     // Indexer assignment adds new keys and replaces existing ones without throwing
                     // on duplicates.
@@ -245,6 +244,7 @@ namespace JovialNotepad.util
                 File.Copy(LANG_DIR + ((ToolStripMenuItem)sender).Text + ".txt", USER_LANG_FILE, true);
 
                 // reset the menu internationalisation
+                initDictMenuLang();
                 internationaliseMenu();
             }
         }
