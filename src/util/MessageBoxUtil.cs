@@ -109,6 +109,8 @@ namespace JovialNotepad.util
 
             // The text is handed back whatever button closed the dialog, even on Cancel.
             value = textBox.Text;
+            form.Dispose();
+            label.Font.Dispose();
 
 
             return dialogResult;
