@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -12,6 +13,7 @@ namespace JovialNotepad.util
     {
         private Color foreColor = SystemColors.ControlText;
         private Color backColor = SystemColors.Control;
+        private readonly Dictionary<string, Font> fonts = new Dictionary<string, Font>();
 
         /// <summary>
         /// Standard constructor
@@ -108,6 +110,9 @@ namespace JovialNotepad.util
                 case "Underline": style = FontStyle.Underline; break;
                 default: style = FontStyle.Regular; break;
             }
+            // One font for each family, size and style, shared by every item and every apply.
+            string key = fontFamily.Trim() + "," + fontSize + "," + style;
+            if (fonts.TryGetValue(key, out font)) return font;
             try
             {
                 font = new Font(new FontFamily(fontFamily.Trim()), fontSize, style);
@@ -116,6 +121,7 @@ namespace JovialNotepad.util
             {
                 font = new Font(new FontFamily("Arial"), fontSize, FontStyle.Regular);
             }
+            fonts[key] = font;
             return font;
         }
     }
