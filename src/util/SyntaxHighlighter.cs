@@ -30,7 +30,7 @@ namespace JovialNotepad.util
             {
                 synHighlighter = new WinFormsSyntaxHighlighter.SyntaxHighlighter(rtb);
                 loadMenuItems(tsmi);
-                tsmi.Visible = Directory.Exists(SYNTAX_HIGHLIGHTER_DIR);
+                tsmi.Visible = tsmi.HasDropDownItems;
                 // Highlighting starts off until the user picks a definition file from the menu.
                 synHighlighter.DisableHighlighting = true;
                 stbSyntax.Text = "Syntax: OFF";
