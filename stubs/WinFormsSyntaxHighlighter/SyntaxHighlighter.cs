@@ -79,12 +79,12 @@ namespace WinFormsSyntaxHighlighter
             rtb.SelectionFont = new Font(rtb.Font, FontStyle.Regular);
             foreach (var pattern in patterns)
             {
-                var fontStyle = (pattern.Value.Bold ? FontStyle.Bold : FontStyle.Regular) | (pattern.Value.Italic ? FontStyle.Italic : FontStyle.Regular);
+                var font = new Font(rtb.Font, (pattern.Value.Bold ? FontStyle.Bold : FontStyle.Regular) | (pattern.Value.Italic ? FontStyle.Italic : FontStyle.Regular));
                 foreach (Match match in pattern.Key.Regex.Matches(text))
                 {
                     rtb.Select(match.Index, match.Length);
                     rtb.SelectionColor = pattern.Value.Color;
-                    rtb.SelectionFont = new Font(rtb.Font, fontStyle);
+                    rtb.SelectionFont = font;
                 }
             }
             rtb.Select(start, length);
