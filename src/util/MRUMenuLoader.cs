@@ -33,8 +33,8 @@ namespace JovialNotepad.util
             // display last X no of file paths
             try
             {
-                // Any failure, including a missing file, hides the whole submenu; the reader is
-                // only closed on success.
+                // Any failure, including a missing file, hides the whole submenu; a load that
+                // succeeds shows it again. The reader is only closed on success.
                 var file = new StreamReader(recentsFilePath);
                 string line;
                 while ((line = file.ReadLine()) != null)
@@ -45,6 +45,7 @@ namespace JovialNotepad.util
                     tsmi.MouseUp += new MouseEventHandler(menuItems_MouseUp);
                 }
                 file.Close();
+                subMenu.Visible = true;
             }
             catch (Exception)
             {

@@ -59,6 +59,7 @@ namespace JovialNotepad.Tests
             answer(() => item("mniOpen").PerformClick(), dialog => chooseFile(dialog, txt, "Open"));
             Assert.Equal(@"{\rtf1 not rich}", rtb.Text);
             Assert.Equal(new[] { txt, rtf }, lines("recents.txt"));
+            Assert.True(item("mniRecentlyOpened").Available);
         }
 
         [Fact]
